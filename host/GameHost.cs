@@ -47,7 +47,7 @@ public class GameHost
 
     public string Frame()
     {
-        Objects["LoadingBar"].SendMessage("Update");
+        LoadingBar.gameObject.SendMessage("Update");
         return Show();
     }
 
