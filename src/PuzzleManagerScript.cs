@@ -83,13 +83,10 @@ public class PuzzleManagerScript : MonoBehaviour
         }
 
 
-        string filePath = string.Empty;
-
-        filePath = "jar:file://" + Application.dataPath
+        string filePath = "jar:file://" + Application.dataPath
         + "!/assets/" + filename + ".json";
 
         StartCoroutine(GetDataInAndroid(filePath));
-        return;
     }
 
     IEnumerator GetDataInAndroid(string url)
@@ -99,9 +96,7 @@ public class PuzzleManagerScript : MonoBehaviour
 
         if (www.text != null)
         {
-            string _gameData = www.text;
-
-            PuzzlesList data = JsonUtility.FromJson<PuzzlesList>(_gameData);
+            PuzzlesList data = JsonUtility.FromJson<PuzzlesList>(www.text);
             SelectPuzzle(data);
         }
         else
