@@ -6,8 +6,8 @@ public class RepositionScript : MonoBehaviour
     void Start()
     {
         float ratio;
-        if (Screen.width > Screen.height) ratio = (float)Screen.width / (float)Screen.height;
-        else ratio = (float)Screen.height / (float)Screen.width;
+        if (Screen.width > Screen.height) ratio = (float)Screen.width / Screen.height;
+        else ratio = (float)Screen.height / Screen.width;
 
         if (ratio >= 1.33f && ratio <= 1.34f)
         {

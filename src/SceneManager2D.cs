@@ -33,8 +33,8 @@ public class SceneManager2D : MonoBehaviour {
     void FindAspectRatio()
     {
         float ratio;
-        if (Screen.width > Screen.height) ratio = (float)Screen.width / (float)Screen.height;
-        else ratio = (float)Screen.height / (float)Screen.width;
+        if (Screen.width > Screen.height) ratio = (float)Screen.width / Screen.height;
+        else ratio = (float)Screen.height / Screen.width;
 
         if (ratio >= 1.24f && ratio <= 1.25f) aspectRatio = AspectRatio.AR_5_4;
         else if (ratio >= 1.32f && ratio <= 1.34f) aspectRatio = AspectRatio.AR_4_3;
